@@ -1,0 +1,26 @@
+// Stand-in: avvia il server locale che fa le veci dei servizi SOAP Jalroren e Servizi.
+using System;
+using System.Configuration;
+using System.IO;
+using System.Threading;
+
+namespace JalrorenStandIn
+{
+    /// <summary>
+    /// Avvio del server stand-in: indirizzo e cartella dall'App.config, o dagli argomenti.
+    /// </summary>
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            string indirizzo = args.Length > 0 ? args[0] : ConfigurationManager.AppSettings["Indirizzo"];
+            string cartella = args.Length > 1 ? args[1] : ConfigurationManager.AppSettings["Cartella"];
+            cartella = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, cartella);
+
+            ServerStandIn server = new ServerStandIn(indirizzo, cartella);
+            server.Start();
+            Console.WriteLine("Stand-in in ascolto su " + indirizzo + ", dati in " + cartella);
+            Thread.Sleep(Timeout.Infinite);
+        }
+    }
+}
