@@ -476,34 +476,26 @@ namespace JalrorenXml
                     Boolean found = index > -1;
                     if (found)
                     {
-                        // The counter is taken from the left part of the stored value, up to the
-                        // '_'.
-                        string strCount = Date_Time_record.LeftStr(index + 1);
+                        // The counter is taken from the left part of the stored value, before the
+                        // '_'; it counts the confirmed sends.
+                        string strCount = Date_Time_record.LeftStr(index);
                         Int32 count = strCount.ToInt32();
-                        if (count == 0)
-                        {
-                            // A stored count of 0 writes the zero prefix again without
-                            // incrementing it.
-                            NPrefix = new string('0', (chiamateMax - 1).ToString().Length);
-                        }
+                        // Once the stored count reaches chiamateMax, nothing more is sent for
+                        // this key.
+                        if (count >= chiamateMax) doSend = false;
                         else
                         {
-                            // Once the stored count reaches chiamateMax, nothing more is sent for
-                            // this key.
-                            if (count >= chiamateMax) doSend = false;
-                            else
-                            {
-                                count++;
-                                // The incremented count is left-padded with spaces, not zeros, to
-                                // the same width. For example, with chiamateMax 100 a count of 5
-                                // becomes " 5".
-                                NPrefix = count.ToString().PadLeft((chiamateMax - 1).ToString().Length);
-                            }
+                            count++;
+                            // The incremented count is left-padded with spaces, not zeros, to
+                            // the same width. For example, with chiamateMax 100 a count of 5
+                            // becomes " 5".
+                            NPrefix = count.ToString().PadLeft((chiamateMax - 1).ToString().Length);
                         }
                     }
                 }
                 else
-                    NPrefix = new string('0', (chiamateMax - 1).ToString().Length);
+                    // The first confirmed send stores a count of 1.
+                    NPrefix = "1".PadLeft((chiamateMax - 1).ToString().Length);
             }
             else
             {
