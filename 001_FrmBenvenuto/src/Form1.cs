@@ -8,13 +8,13 @@ using JalrorenXml;
 namespace FrmBenvenuto
 {
     /// <summary>
-    /// Form di servizio del programma: qui non viene mai mostrata, FrmWinScontrino ne usa i
-    /// controlli sui dati e il tracciamento.
+    /// The program's service form: never shown here; FrmWinScontrino uses its data checks and
+    /// its tracing.
     /// </summary>
     public class Form1 : Form
     {
         /// <summary>
-        /// Vero quando il testo ha la forma di un indirizzo e-mail: nome@dominio.estensione
+        /// True when the text has the form of an e-mail address: name@domain.tld
         /// </summary>
         public bool IsValidEmail(string email)
         {
@@ -22,7 +22,7 @@ namespace FrmBenvenuto
         }
 
         /// <summary>
-        /// Tiene lettere, cifre e i caratteri di un indirizzo (. @ _ -); toglie gli altri.
+        /// Keeps letters, digits and the characters of an address (. @ _ -); drops the rest.
         /// </summary>
         public string RemoveSpecialCharacters(string testo)
         {
@@ -35,8 +35,8 @@ namespace FrmBenvenuto
         }
 
         /// <summary>
-        /// Invia il testo come traccia al servizio Jalroren senza bloccare la finestra. Il thread
-        /// non è in background: il processo non termina prima che l'invio sia concluso.
+        /// Sends the text as a trace to the Jalroren service without blocking the window. The
+        /// thread is a foreground one, so the process does not end before the send is done.
         /// </summary>
         public void TracciamentoAsincrono(string descrizione)
         {

@@ -1,8 +1,8 @@
 namespace JalrorenXml
 {
     /// <summary>
-    /// Esito di una chiamata al servizio Jalroren. Si converte per numero da e verso
-    /// JalrorenSRV.EventResult: i due enum tengono gli stessi membri nello stesso ordine.
+    /// Result of a call to the Jalroren service. It is cast by number to and from
+    /// JalrorenSRV.EventResult, so both enums keep the same members in the same order.
     /// </summary>
     public enum EventResult
     {

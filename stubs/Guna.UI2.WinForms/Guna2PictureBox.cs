@@ -1,4 +1,4 @@
-// Stand-in di Guna.UI2.WinForms: PictureBox che capovolge e ruota l'immagine.
+// Stand-in for Guna.UI2.WinForms: a PictureBox that flips and rotates its image.
 using System.Windows.Forms;
 using Guna.UI2.WinForms.Enums;
 
@@ -15,7 +15,7 @@ namespace Guna.UI2.WinForms.Enums
 namespace Guna.UI2.WinForms
 {
     /// <summary>
-    /// Mostra Image capovolta secondo ImageFlip e ruotata di ImageRotate gradi intorno al centro.
+    /// Shows Image flipped by ImageFlip and rotated by ImageRotate degrees around its centre.
     /// </summary>
     public class Guna2PictureBox : PictureBox
     {

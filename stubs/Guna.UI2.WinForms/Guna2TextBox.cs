@@ -1,4 +1,4 @@
-// Stand-in di Guna.UI2.WinForms: casella di testo arrotondata con testo segnaposto.
+// Stand-in for Guna.UI2.WinForms: a rounded text box with placeholder text.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -8,8 +8,8 @@ using System.Windows.Forms;
 namespace Guna.UI2.WinForms
 {
     /// <summary>
-    /// Colori della casella in uno stato (disabilitata, con il fuoco, sotto il mouse); un colore
-    /// vuoto lascia quello normale.
+    /// Colours of the box in one state (disabled, focused, hovered); an empty colour keeps the
+    /// normal one.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class TextBoxStateColors
@@ -21,8 +21,8 @@ namespace Guna.UI2.WinForms
     }
 
     /// <summary>
-    /// Casella di testo senza bordo dentro un riquadro arrotondato disegnato in BorderColor, o nel
-    /// colore di FocusedState o HoverState; finché è vuota mostra PlaceholderText.
+    /// A borderless TextBox inside a rounded frame drawn in BorderColor, or in the colour of
+    /// FocusedState or HoverState; while empty it shows PlaceholderText.
     /// </summary>
     public class Guna2TextBox : Control
     {
@@ -67,7 +67,7 @@ namespace Guna.UI2.WinForms
         }
 
         /// <summary>
-        /// Testo iniziale della casella.
+        /// Initial text of the box.
         /// </summary>
         public string DefaultText
         {
@@ -106,7 +106,7 @@ namespace Guna.UI2.WinForms
         }
 
         /// <summary>
-        /// Colori della casella e visibilità del segnaposto secondo lo stato.
+        /// Colours of the box and visibility of the placeholder, by state.
         /// </summary>
         private void Aggiorna()
         {

@@ -1,4 +1,4 @@
-// Stand-in: avvia il server locale che fa le veci dei servizi SOAP Jalroren e Servizi.
+// Stand-in: starts the local server that stands in for the Jalroren and Servizi SOAP services.
 using System;
 using System.Configuration;
 using System.IO;
@@ -7,7 +7,7 @@ using System.Threading;
 namespace JalrorenStandIn
 {
     /// <summary>
-    /// Avvio del server stand-in: indirizzo e cartella dall'App.config, o dagli argomenti.
+    /// Starts the stand-in server: address and folder from App.config, or from the arguments.
     /// </summary>
     public static class Program
     {

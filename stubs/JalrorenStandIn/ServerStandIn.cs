@@ -1,7 +1,7 @@
-// Stand-in: server SOAP locale al posto del servizio web Jalroren (JalrorenSRV) e del servizio
-// "Servizi" (InviaEmail), che qui non si possono avere. Legge ogni richiesta SOAP 1.1 e la
-// registra davvero: ogni richiesta, con tutti i suoi campi, in registro.jsonl; gli allegati in
-// allegati/<id>/; le mail in posta/<id>.eml. Nessuna risposta preconfezionata.
+// Stand-in: a local SOAP server in place of the Jalroren web service (JalrorenSRV) and of the
+// "Servizi" service (InviaEmail), which can't be had here. It reads each SOAP 1.1 request and
+// stores it: every request with all of its fields in registro.jsonl, attachments in
+// allegati/<id>/, mails in posta/<id>.eml. No canned answers.
 using System;
 using System.IO;
 using System.Linq;
@@ -15,7 +15,7 @@ using Newtonsoft.Json.Linq;
 namespace JalrorenStandIn
 {
     /// <summary>
-    /// Server HTTP che risponde alle operazioni dei due servizi SOAP e conserva ciò che riceve.
+    /// HTTP server that answers the operations of both SOAP services and keeps what it receives.
     /// </summary>
     public class ServerStandIn
     {
@@ -72,6 +72,7 @@ namespace JalrorenStandIn
                 contesto.Response.StatusCode = 500;
             }
             byte[] dati = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>" + risposta + "</soap:Body></soap:Envelope>");
+            contesto.Response.KeepAlive = false;
             contesto.Response.ContentType = "text/xml; charset=utf-8";
             contesto.Response.ContentLength64 = dati.Length;
             contesto.Response.OutputStream.Write(dati, 0, dati.Length);
@@ -79,7 +80,7 @@ namespace JalrorenStandIn
         }
 
         /// <summary>
-        /// Registra la richiesta, ne salva allegati e mail, e restituisce il corpo della risposta.
+        /// Records the request, saves its attachments and mail, and returns the response body.
         /// </summary>
         private string Esegui(XmlElement operazione)
         {
@@ -140,7 +141,7 @@ namespace JalrorenStandIn
         }
 
         /// <summary>
-        /// Una mail come file .eml: ogni campo come intestazione, poi il corpo.
+        /// A mail as an .eml file: each field as a header, then the body.
         /// </summary>
         private string SalvaMail(string id, JObject record, string campoCorpo)
         {
@@ -157,7 +158,7 @@ namespace JalrorenStandIn
         }
 
         /// <summary>
-        /// Partita IVA italiana: 11 cifre, l'ultima è la cifra di controllo.
+        /// Italian VAT number: 11 digits, the last one is the check digit.
         /// </summary>
         public static bool PartitaIvaValida(string piva)
         {

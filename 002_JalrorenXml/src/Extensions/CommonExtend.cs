@@ -6,23 +6,23 @@ using Microsoft.Win32;
 namespace Extensions
 {
     /// <summary>
-    /// Informazioni lette da un assembly.
+    /// Information read from an assembly.
     /// </summary>
     public class AssemblyInformations
     {
         /// <summary>
-        /// Versione dell'assembly, come testo.
+        /// The assembly's version, as text.
         /// </summary>
         public string Version { get; set; }
     }
 
     /// <summary>
-    /// Metodi di estensione comuni.
+    /// Common extension methods.
     /// </summary>
     public static class CommonExtend
     {
         /// <summary>
-        /// Informazioni dell'assembly (versione).
+        /// The assembly's information (version).
         /// </summary>
         public static AssemblyInformations getInformations(this Assembly assembly)
         {
@@ -30,7 +30,7 @@ namespace Extensions
         }
 
         /// <summary>
-        /// Data e ora nel formato SQL standard: yyyy-MM-dd HH:mm:ss
+        /// Date and time in the standard SQL form: yyyy-MM-dd HH:mm:ss
         /// </summary>
         public static string ToStringLongStdSQL(this DateTime data)
         {
@@ -38,7 +38,7 @@ namespace Extensions
         }
 
         /// <summary>
-        /// Data e ora nel formato italiano, con i millisecondi: dd/MM/yyyy HH:mm:ss.fff
+        /// Date and time in the Italian form, with milliseconds: dd/MM/yyyy HH:mm:ss.fff
         /// </summary>
         public static string ToStringLongITm(this DateTime data)
         {
@@ -46,7 +46,7 @@ namespace Extensions
         }
 
         /// <summary>
-        /// I primi n caratteri del testo (tutto il testo se è più corto).
+        /// The first n characters of the text (all of it when shorter).
         /// </summary>
         public static string LeftStr(this string testo, int n)
         {
@@ -54,7 +54,7 @@ namespace Extensions
         }
 
         /// <summary>
-        /// Il numero scritto nel testo; 0 quando il testo non è un numero.
+        /// The number written in the text; 0 when the text is no number.
         /// </summary>
         public static int ToInt32(this string testo)
         {
@@ -63,7 +63,7 @@ namespace Extensions
         }
 
         /// <summary>
-        /// Legge un valore testo sotto HKEY_CURRENT_USER\path; restituisce predefinito se manca.
+        /// Reads a string value under HKEY_CURRENT_USER\path; returns predefinito when it is missing.
         /// </summary>
         public static string GetKeyValue(this Assembly assembly, string path, string key, string predefinito)
         {
@@ -75,7 +75,7 @@ namespace Extensions
         }
 
         /// <summary>
-        /// Scrive un valore testo sotto HKEY_CURRENT_USER\path, creando la chiave se manca.
+        /// Writes a string value under HKEY_CURRENT_USER\path, creating the key when it is missing.
         /// </summary>
         public static void SetKeyValue(this Assembly assembly, string path, string key, string valore)
         {

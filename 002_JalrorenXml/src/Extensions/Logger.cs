@@ -4,8 +4,8 @@ using System.IO;
 namespace Extensions
 {
     /// <summary>
-    /// Impostazioni del Logger: la sotto-cartella, accanto al programma, che riceve il file di log
-    /// e la versione scritta in ogni riga.
+    /// Logger settings: the sub-folder, beside the program, that holds the log file, and the
+    /// version written on each entry.
     /// </summary>
     public class LoggerConfig
     {
@@ -15,18 +15,18 @@ namespace Extensions
         }
 
         /// <summary>
-        /// Cartella completa del file di log.
+        /// Full folder of the log file.
         /// </summary>
         internal string cartella;
 
         /// <summary>
-        /// Versione del programma chiamante, scritta in ogni riga di log.
+        /// Version of the calling program, written on each log entry.
         /// </summary>
         public string versionPUB = string.Empty;
     }
 
     /// <summary>
-    /// Scrive gli errori in append nel file errori.log della cartella indicata da LoggerConfig.
+    /// Appends errors to the file errori.log in the folder that LoggerConfig names.
     /// </summary>
     public class Logger
     {
@@ -39,7 +39,7 @@ namespace Extensions
         }
 
         /// <summary>
-        /// Aggiunge al file l'ora, la versione, il testo e l'eccezione.
+        /// Appends the time, the version, the text and the exception to the file.
         /// </summary>
         public void Error(Exception ex, string testo)
         {
