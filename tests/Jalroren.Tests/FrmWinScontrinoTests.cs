@@ -154,6 +154,20 @@ namespace Jalroren.Tests
         }
 
         [Fact]
+        public void Regole_dell_indirizzo_e_mail()
+        {
+            using (FrmBenvenuto.Form1 generale = new FrmBenvenuto.Form1())
+            {
+                Assert.True(generale.IsValidEmail("mario.rossi-1@posta.esempio.it"));
+                foreach (string errata in new[] { "mario", "mario@esempio", "mario@@esempio.it", "ma rio@esempio.it", "@esempio.it", "mario@.it" })
+                {
+                    Assert.False(generale.IsValidEmail(errata), errata);
+                }
+                Assert.Equal("m.rossi_1-x@esempio.it", generale.RemoveSpecialCharacters("m.rossi_1-x <@esempio.it>;"));
+            }
+        }
+
+        [Fact]
         public void Chiusura_chiede_conferma_No_resta_Si_traccia_e_termina()
         {
             using (Pilota p = new Pilota())
