@@ -126,7 +126,7 @@ namespace Guna.UI2.WinForms
 
         private int Raggio
         {
-            get { return AutoRoundedCorners ? Height / 2 - 1 : BorderRadius; }
+            get { return Disegno.Raggio(AutoRoundedCorners, BorderRadius, Height); }
         }
 
         protected override void OnGotFocus(EventArgs e)
