@@ -85,8 +85,9 @@ namespace JalrorenStandIn
         private string Esegui(XmlElement operazione)
         {
             string nome = operazione.LocalName;
-            string id = DateTime.Now.ToString("yyyyMMdd-HHmmss-fff") + "-" + Interlocked.Increment(ref contatore);
-            JObject record = new JObject { ["operazione"] = nome, ["id"] = id, ["ricevuto"] = DateTime.Now.ToString("o") };
+            DateTime ricevuto = DateTime.Now;
+            string id = ricevuto.ToString("yyyyMMdd-HHmmss-fff") + "-" + Interlocked.Increment(ref contatore);
+            JObject record = new JObject { ["operazione"] = nome, ["id"] = id, ["ricevuto"] = ricevuto.ToString("o") };
             JArray allegati = new JArray();
 
             foreach (XmlElement campo in operazione.ChildNodes.OfType<XmlElement>())
