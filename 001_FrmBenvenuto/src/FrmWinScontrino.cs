@@ -160,9 +160,11 @@ namespace FrmBenvenuto
             ChiudoHaCompilato = true;
             // ChiudoHaCompilato is set before this try so the Close() below skips the exit
             // confirmation, even if sending the email fails.
+            bool emailInviata = false;
+            WebService.ServiziSoapClient clientWS = null;
             try
             {
-                WebService.ServiziSoapClient clientWS = new WebService.ServiziSoapClient();
+                clientWS = new WebService.ServiziSoapClient();
 
                 // The first email goes to the internal address with the collected details; the
                 // second is the manual link sent to the user. Both use the same client, so a
@@ -170,12 +172,14 @@ namespace FrmBenvenuto
                 clientWS.InviaEmail("info@jalroren.example", "info@jalroren.example", EmailText.Text + " WinScontrino Compilato Form di benvenuto", GeneraReport());
 
                 clientWS.InviaEmail("info@jalroren.example",EmailText.Text, "WinScontrino - Ecco il link del manuale", messaggioEmailUtente);
+                emailInviata = true;
+                clientWS.Close();
             }
             catch (Exception ex)
             {
-
-                // A failed send is only traced; the registry writes, the message box and the
-                // program launch still run, so the user proceeds even when no email left.
+                // A failed send aborts the channel and is traced; the registry writes, the message
+                // box and the program launch still run, so the user proceeds even when no email left.
+                clientWS?.Abort();
                 generale.TracciamentoAsincrono("Errore:" + ex.Message + " " + GeneraReport());
             }
 
@@ -188,9 +192,8 @@ namespace FrmBenvenuto
             WriteKey("StampaPiva", PartitaIvaText.Text);
 
             
-            // This message is shown even when the send above threw, because the catch does not
-            // return.
-            MessageBox.Show("Ti abbiamo appena mandato una mail a " + EmailText.Text + " con il manuale d'uso di WinScontrino\n\nAdesso si aprirà il software fiscale WinScontrino.");
+            // The manual's email is named only when it left; the catch above does not return.
+            MessageBox.Show((emailInviata ? "Ti abbiamo appena mandato una mail a " + EmailText.Text + " con il manuale d'uso di WinScontrino\n\n" : "") + "Adesso si aprirà il software fiscale WinScontrino.");
             try
             {
                 Process.Start(@"C:\Program Files (x86)\WinScontrino\WinScontrino.exe");

@@ -138,7 +138,7 @@ namespace Jalroren.Tests
                 {
                     p.Compila("Bar " + u, u + "@esempio.it", "12345678903");
                     p.Premi("BtnEntraInWinScontrino");
-                    Assert.StartsWith("|Ti abbiamo appena mandato una mail a ", p.Rispondi(DialogResult.OK));
+                    Assert.Equal("|Adesso si aprirà il software fiscale WinScontrino.", p.Rispondi(DialogResult.OK));
                     Assert.True(p.Terminato());
 
                     string errore = (string)ambiente.Jalroren.Attendi("Denominazione :Bar " + u).Single()["Descrizione"];
