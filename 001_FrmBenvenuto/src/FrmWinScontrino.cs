@@ -220,9 +220,10 @@ namespace FrmBenvenuto
 
                 // CreateSubKey opens the key if it already exists, so repeated runs overwrite the
                 // same values.
-                RegistryKey objRegistryKey2 = objRegistryKey1.CreateSubKey(@"SOFTWARE\WOW6432Node\WinScontrino");
-
-                objRegistryKey2.SetValue(KeyName.ToUpper(), Value);
+                using (RegistryKey objRegistryKey2 = objRegistryKey1.CreateSubKey(@"SOFTWARE\WOW6432Node\WinScontrino"))
+                {
+                    objRegistryKey2.SetValue(KeyName.ToUpper(), Value);
+                }
                 return true;
             }
             catch (Exception)
@@ -259,6 +260,10 @@ namespace FrmBenvenuto
                 catch (Exception)
                 {
                     return null;
+                }
+                finally
+                {
+                    sKey.Close();
                 }
             }
         }
