@@ -52,16 +52,18 @@ namespace JalrorenXml
             {
                 string AppName = CallingAssembly.GetName().Name;
 
-                JalrorenSRV.WebService WSws = new JalrorenSRV.WebService();
-                // An empty url keeps the endpoint built into the generated proxy.
-                if (url != string.Empty) WSws.Url = url;
-                // The timeout is in milliseconds, so this is 30 seconds.
-                WSws.Timeout = 30000;
+                using (JalrorenSRV.WebService WSws = new JalrorenSRV.WebService())
+                {
+                    // An empty url keeps the endpoint built into the generated proxy.
+                    if (url != string.Empty) WSws.Url = url;
+                    // The timeout is in milliseconds, so this is 30 seconds.
+                    WSws.Timeout = 30000;
 
-                JalrorenSRV.EventResult wsresult = WSws.sentInvoices(AppName, Cod, Filename, PartitaIva, NFatture);
-                // The cast keeps the numeric value, so this enum and the service enum must keep
-                // matching members.
-                result = (EventResult)wsresult;
+                    JalrorenSRV.EventResult wsresult = WSws.sentInvoices(AppName, Cod, Filename, PartitaIva, NFatture);
+                    // The cast keeps the numeric value, so this enum and the service enum must keep
+                    // matching members.
+                    result = (EventResult)wsresult;
+                }
 
             }
             catch (Exception ex)
@@ -96,13 +98,15 @@ namespace JalrorenXml
             try
             {
                 string AppName = CallingAssembly.GetName().Name;
-                JalrorenSRV.WebService WSws = new JalrorenSRV.WebService();
-                if (url != string.Empty) WSws.Url = url;
-                WSws.Timeout = 30000;
+                using (JalrorenSRV.WebService WSws = new JalrorenSRV.WebService())
+                {
+                    if (url != string.Empty) WSws.Url = url;
+                    WSws.Timeout = 30000;
 
-                // The date is sent as text formatted by ToStringLongStdSQL, not as a DateTime.
-                JalrorenSRV.EventResult wsresult = WSws.writeLog(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione);
-                result = (EventResult)wsresult;
+                    // The date is sent as text formatted by ToStringLongStdSQL, not as a DateTime.
+                    JalrorenSRV.EventResult wsresult = WSws.writeLog(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione);
+                    result = (EventResult)wsresult;
+                }
 
             }
             catch (Exception ex)
@@ -136,12 +140,14 @@ namespace JalrorenXml
             try
             {
                 string AppName = CallingAssembly.GetName().Name;
-                JalrorenSRV.WebService WSws = new JalrorenSRV.WebService();
-                if (url != string.Empty) WSws.Url = url;
-                // The timeout is 20 seconds here, shorter than the 30 seconds the other calls use.
-                WSws.Timeout = 20000;
-                JalrorenSRV.EventResult wsresult = WSws.writeLogEnh(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione, Ditta, Tipo);
-                result = (EventResult)wsresult;
+                using (JalrorenSRV.WebService WSws = new JalrorenSRV.WebService())
+                {
+                    if (url != string.Empty) WSws.Url = url;
+                    // The timeout is 20 seconds here, shorter than the 30 seconds the other calls use.
+                    WSws.Timeout = 20000;
+                    JalrorenSRV.EventResult wsresult = WSws.writeLogEnh(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione, Ditta, Tipo);
+                    result = (EventResult)wsresult;
+                }
             }
             catch (Exception ex)
             {
@@ -175,14 +181,16 @@ namespace JalrorenXml
             try
             {
                 string AppName = CallingAssembly.GetName().Name;
-                JalrorenSRV.WebService WSws = new JalrorenSRV.WebService();
-                if (url != string.Empty) WSws.Url = url;
-                WSws.Timeout = 20000;
-                // The service takes Versione and DatiPc before Tipo, unlike this method's
-                // parameter order. Keep this order, because the three are strings and a swap would
-                // still compile.
-                JalrorenSRV.EventResult wsresult = WSws.writeLogEnh2(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione, Ditta, Versione, DatiPc, Tipo);
-                result = (EventResult)wsresult;
+                using (JalrorenSRV.WebService WSws = new JalrorenSRV.WebService())
+                {
+                    if (url != string.Empty) WSws.Url = url;
+                    WSws.Timeout = 20000;
+                    // The service takes Versione and DatiPc before Tipo, unlike this method's
+                    // parameter order. Keep this order, because the three are strings and a swap would
+                    // still compile.
+                    JalrorenSRV.EventResult wsresult = WSws.writeLogEnh2(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione, Ditta, Versione, DatiPc, Tipo);
+                    result = (EventResult)wsresult;
+                }
             }
             catch (Exception ex)
             {
