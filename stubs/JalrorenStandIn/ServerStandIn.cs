@@ -51,6 +51,9 @@ namespace JalrorenStandIn
 
         public void Stop()
         {
+            // Stop ends IsListening, so the accept loop above ends too; Close alone leaves it set
+            // under Mono and the loop spinning.
+            listener.Stop();
             listener.Close();
         }
 
