@@ -216,13 +216,11 @@ namespace FrmBenvenuto
             try
             {
                 //Write the new value
-                RegistryKey objRegistryKey1 = Registry.LocalMachine;
-
                 // CreateSubKey opens the key if it already exists, so repeated runs overwrite the
                 // same values.
-                using (RegistryKey objRegistryKey2 = objRegistryKey1.CreateSubKey(@"SOFTWARE\WOW6432Node\WinScontrino"))
+                using (RegistryKey chiave = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WOW6432Node\WinScontrino"))
                 {
-                    objRegistryKey2.SetValue(KeyName.ToUpper(), Value);
+                    chiave.SetValue(KeyName.ToUpper(), Value);
                 }
                 return true;
             }
@@ -238,8 +236,7 @@ namespace FrmBenvenuto
         /// </summary>
         public string ReadKey(string KeyName)
         {
-            RegistryKey objRegistryKey1 = Registry.LocalMachine;
-            RegistryKey sKey = objRegistryKey1.OpenSubKey(@"SOFTWARE\WOW6432Node\WinScontrino");
+            RegistryKey sKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\WinScontrino");
 
 
             if (sKey == null)

@@ -59,10 +59,9 @@ namespace JalrorenXml
                     // The timeout is in milliseconds, so this is 30 seconds.
                     WSws.Timeout = 30000;
 
-                    JalrorenSRV.EventResult wsresult = WSws.sentInvoices(AppName, Cod, Filename, PartitaIva, NFatture);
                     // The cast keeps the numeric value, so this enum and the service enum must keep
                     // matching members.
-                    result = (EventResult)wsresult;
+                    result = (EventResult)WSws.sentInvoices(AppName, Cod, Filename, PartitaIva, NFatture);
                 }
 
             }
@@ -104,8 +103,7 @@ namespace JalrorenXml
                     WSws.Timeout = 30000;
 
                     // The date is sent as text formatted by ToStringLongStdSQL, not as a DateTime.
-                    JalrorenSRV.EventResult wsresult = WSws.writeLog(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione);
-                    result = (EventResult)wsresult;
+                    result = (EventResult)WSws.writeLog(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione);
                 }
 
             }
@@ -145,8 +143,7 @@ namespace JalrorenXml
                     if (url != string.Empty) WSws.Url = url;
                     // The timeout is 20 seconds here, shorter than the 30 seconds the other calls use.
                     WSws.Timeout = 20000;
-                    JalrorenSRV.EventResult wsresult = WSws.writeLogEnh(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione, Ditta, Tipo);
-                    result = (EventResult)wsresult;
+                    result = (EventResult)WSws.writeLogEnh(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione, Ditta, Tipo);
                 }
             }
             catch (Exception ex)
@@ -188,8 +185,7 @@ namespace JalrorenXml
                     // The service takes Versione and DatiPc before Tipo, unlike this method's
                     // parameter order. Keep this order, because the three are strings and a swap would
                     // still compile.
-                    JalrorenSRV.EventResult wsresult = WSws.writeLogEnh2(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione, Ditta, Versione, DatiPc, Tipo);
-                    result = (EventResult)wsresult;
+                    result = (EventResult)WSws.writeLogEnh2(AppName, CommonExtend.ToStringLongStdSQL(DtPrimaVolta), App, PartitaIva, Licenza, Descrizione, Ditta, Versione, DatiPc, Tipo);
                 }
             }
             catch (Exception ex)
@@ -222,8 +218,7 @@ namespace JalrorenXml
                     if (url != string.Empty) WSws.Url = url;
                     WSws.Timeout = 30000;
 
-                    JalrorenSRV.Jalroren2Piva wsresult = WSws.isActiveVAT(AppName, piva);
-                    jalroren2 = wsresult;
+                    jalroren2 = WSws.isActiveVAT(AppName, piva);
                 }
             }
             catch (Exception ex)
@@ -397,9 +392,7 @@ namespace JalrorenXml
             string AppName = CallingAssembly.GetName().Name;
 
             string Reg_Path = key_master + AppName;
-            // The stored value is read but never used to decide anything here, so Track2 sends on
-            // every call.
-            string Date_Time_record = CallingAssembly.GetKeyValue(Reg_Path, key, "");
+            // Track2 sends on every call; it reads no stored value first.
 
             DateTime oggi = DateTime.Now;
             string strdt = oggi.ToStringLongITm();
@@ -545,8 +538,7 @@ namespace JalrorenXml
             {
                 using (JalrorenWs WS = new JalrorenWs())
                 {
-                    EventResult result = WS.ScriviLogsEnh(DtPrimaVolta, App, PartitaIva, Licenza, Descrizione, Ditta, Tipo);
-                    return result;
+                    return WS.ScriviLogsEnh(DtPrimaVolta, App, PartitaIva, Licenza, Descrizione, Ditta, Tipo);
                 }
             }
             catch (Exception)
@@ -576,8 +568,7 @@ namespace JalrorenXml
             {
                 using (JalrorenWs WS = new JalrorenWs())
                 {
-                    EventResult result = WS.ScriviLogsEnh2(DtPrimaVolta, App, PartitaIva, Licenza, Descrizione, Ditta, Tipo, Versione, DatiPc);
-                    return result;
+                    return WS.ScriviLogsEnh2(DtPrimaVolta, App, PartitaIva, Licenza, Descrizione, Ditta, Tipo, Versione, DatiPc);
                 }
             }
             catch (Exception)
